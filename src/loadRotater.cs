@@ -1,0 +1,54 @@
+using UnityEngine;
+
+public class loadRotater : MonoBehaviour {
+
+
+
+	public GameObject bg;
+
+	public TextMesh loadingTxt;
+
+	void Awake(){
+
+		loadingTxt.text = "Loading.";
+
+		iTween.FadeFrom(bg,iTween.Hash("a",0,"time",2,"delay",1));
+
+	
+		InvokeRepeating("loadingprogress",1f,0.5f);
+
+		
+	}
+
+
+	// Update is called once per frame
+	void Update () {
+
+
+		transform.Rotate(Vector3.back*3f);
+
+		
+	}
+
+
+
+
+	/// <summary>
+	/// "Loading." has 8 characters; at 11 it resets, so at most three dots show.
+	/// </summary>
+	void loadingprogress(){
+
+		loadingTxt.text = loadingTxt.text + "."; 
+
+		if(loadingTxt.text.Length > 10){
+
+			loadingTxt.text = "Loading.";
+			
+		}
+
+
+
+	}
+
+
+}

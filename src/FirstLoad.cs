@@ -15,6 +15,7 @@ public class FirstLoad : MonoBehaviour
 
 	void LoadScene()
 	{
+		Application.LoadLevel(menuName);
 	}
 	
 	void Update ()

@@ -27,6 +27,7 @@ public class SpawnerAction : MonoBehaviour {
 
 
 		count = 0;
+		InvokeRepeating ("animateIt", 0, 0.05f);
 
 		print ("count:" + count);
 

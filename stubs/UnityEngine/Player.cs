@@ -37,6 +37,11 @@ namespace UnityEngine
 		// A fresh run: no scene, time at zero, preferences and input cleared.
 		public static void Reset(int seed = 0)
 		{
+			foreach (var g in objects)
+			{
+				g.destroyed = true;
+				g.components.ForEach(c => c.destroyed = true);
+			}
 			objects.Clear();
 			coroutines.Clear();
 			invokes.Clear();

@@ -51,16 +51,18 @@ public static class Game
 		return Player.Objects.FirstOrDefault(g => g.name == name);
 	}
 
+	// Every object of that name, one line each.
 	public static string Show(string name)
 	{
-		var g = Find(name);
-		if (!g)
-			return name + ": not in the scene";
-		var r = g.renderer;
-		var gui = g.guiTexture;
-		var text = g.GetComponent<TextMesh>();
-		return string.Format("{0}: active {1}, position {2}, scale {3}, texture {4}, text {5}", name, g.activeInHierarchy, g.transform.position,
-			g.transform.localScale, r ? r.material.mainTexture : gui ? gui.texture : null, text ? text.text : null);
+		var lines = Player.Objects.Where(g => g.name == name).Select(g =>
+		{
+			var r = g.renderer;
+			var gui = g.guiTexture;
+			var text = g.GetComponent<TextMesh>();
+			return string.Format("{0}: active {1}, position {2}, scale {3}, texture {4}, text {5}", name, g.activeInHierarchy, g.transform.position,
+				g.transform.localScale, r ? r.material.mainTexture : gui ? gui.texture : null, text ? text.text : null);
+		}).ToList();
+		return lines.Count == 0 ? name + ": not in the scene" : string.Join(Environment.NewLine, lines);
 	}
 
 	public static string State()

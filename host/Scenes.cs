@@ -168,9 +168,11 @@ public static class Scenes
 		return Player.Prefab(g);
 	}
 
+	// Scaled up, so that its catch punch (5 on x and y) squashes it by about half.
 	static GameObject Jelly(string name, float x, Texture look)
 	{
-		var g = Button(name, "Untagged", x, -3.5f, 1.2f, 0.6f);
+		var g = Button(name, "Untagged", x, -3.5f, 0.24f, 0.12f);
+		g.transform.localScale = new Vector3(5, 5, 5);
 		g.renderer.material.mainTexture = look;
 		Anim<ButtonAnims>(g, AnimType.BOUNCE, 0.2f, 0.3f, 0, true);
 		return g;
@@ -178,7 +180,9 @@ public static class Scenes
 
 	static void Response(GameObject jelly, out Tweens mouth, out GameObject fail, out Texture failMouth)
 	{
-		mouth = Anim<Tweens>(Shown(jelly.name + "Mouth", 0, 0.1f, -0.1f, jelly), AnimType.ZOOMINOUT, 0.2f, 0.4f, 0, true);
+		var face = Shown(jelly.name + "Mouth", 0, 0.1f, -0.1f, jelly);
+		face.transform.localScale = new Vector3(0.06f, 0.03f, 0.06f);
+		mouth = Anim<Tweens>(face, AnimType.ZOOMINOUT, 0.2f, 0.4f, 0, true);
 		fail = Obj("GameFailAnim", 0, 0);
 		fail.AddComponent<ParticleSystem>().duration = 1;
 		fail.AddComponent<CFX_AutoDestructShuriken>();

@@ -128,8 +128,8 @@ public class iTween : MonoBehaviour
 		float p = time > 0 ? Math.Min(1, (elapsed - delay) / time) : 1;
 		if (kind.StartsWith("punch"))
 		{
-			// Shakes by the amount, dying away, and ends where it was.
-			var offset = to * (float)(Math.Sin(p * Math.PI * 4) * (1 - p));
+			// Shakes by the amount, dying away fast, and ends where it was.
+			var offset = to * (p >= 1 ? 0 : (float)(Math.Pow(2, -10 * p) * Math.Sin(p * 2 * Math.PI / 0.3)));
 			Value = Value + offset - applied;
 			applied = offset;
 		}

@@ -64,8 +64,7 @@ public class JobTests : Play
 	{
 		Menu();
 		PlayerPrefs.SetInt("Music", 1);
-		Game.Tap(80, 120);
-		Game.Wait(1.7f);
+		OpenSettings();
 		Assert.True(Active("SettingsTint"));
 		Assert.Equal(Vector3.one, Obj("Music").transform.localScale);
 		Assert.Equal(1, Obj("Music").renderer.material.GetFloat("_Progress"));
@@ -83,8 +82,7 @@ public class JobTests : Play
 	public void MusicAndSoundTogglesSaveAndMute()
 	{
 		Menu();
-		Game.Tap(80, 120);
-		Game.Wait(1.7f);
+		OpenSettings();
 		Game.Tap(160, 480);
 		Assert.Equal(1, PlayerPrefs.GetInt("Music"));
 		Assert.True(BGSoundManager.Instance.IsMute);
@@ -141,8 +139,7 @@ public class JobTests : Play
 		Game.Tap(80, 220);
 		Assert.Contains("store.CheckStore: not purchased", Log);
 		Assert.Equal("false", PlayerPrefs.GetString("NoAdsDone"));
-		Game.Tap(80, 120);
-		Game.Wait(1.7f);
+		OpenSettings();
 		Game.Tap(240, 400);
 		Assert.Contains("Restore button clicked", Log);
 	}

@@ -40,6 +40,12 @@ public abstract class Play
 		Game.Wait(5);
 	}
 
+	protected static void OpenSettings()
+	{
+		Game.Tap(80, 120);
+		Game.Wait(1.7f);
+	}
+
 	// A round of the jelly game with both helps seen on an earlier run, from the given score.
 	protected static void Round(int score = 0, bool spawning = true)
 	{

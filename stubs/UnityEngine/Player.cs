@@ -37,12 +37,8 @@ namespace UnityEngine
 		// A fresh run: no scene, time at zero, preferences and input cleared.
 		public static void Reset(int seed = 0)
 		{
-			foreach (var g in objects)
-			{
-				g.destroyed = true;
-				g.components.ForEach(c => c.destroyed = true);
-			}
-			objects.Clear();
+			foreach (var g in objects.ToArray())
+				Kill(g);
 			coroutines.Clear();
 			invokes.Clear();
 			destroys.Clear();
@@ -189,23 +185,28 @@ namespace UnityEngine
 
 		static void Remove(Object obj)
 		{
-			var g = obj as GameObject;
 			if (!obj)
 				return;
-			if (g == null)
+			var c = obj as Component;
+			if (c != null)
 			{
-				obj.destroyed = true;
-				((Component)obj).gameObject.components.Remove((Component)obj);
+				c.destroyed = true;
+				c.gameObject.components.Remove(c);
 				return;
 			}
+			var g = (GameObject)obj;
 			Disable(g);
-			foreach (var child in g.transform.children.ToArray())
-				Remove(child.gameObject);
 			if (g.transform.parent)
 				g.transform.parent.children.Remove(g.transform);
+			Kill(g);
+		}
+
+		static void Kill(GameObject g)
+		{
+			foreach (var child in g.transform.children)
+				Kill(child.gameObject);
 			g.destroyed = true;
-			foreach (var c in g.components)
-				c.destroyed = true;
+			g.components.ForEach(c => c.destroyed = true);
 			objects.Remove(g);
 		}
 

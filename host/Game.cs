@@ -11,6 +11,8 @@ public static class Game
 	{
 		Scenes.Register();
 		Player.Reset();
+		Screen.width = 480;
+		Screen.height = 800;
 		Application.LoadLevel(scene);
 		Player.Frame();
 	}

@@ -117,9 +117,6 @@ public static class Scenes
 			Anim<Tweens>(titles[i], AnimType.UPDOWN, 0.1f, 1, 0.2f);
 		}
 		var play = Button("Play", "Play", 0, -1, 2, 1, 0, null, false);
-		var hover = play.AddComponent<HoverEffect>();
-		hover.NormalTexxture = play.renderer.material.mainTexture;
-		hover.HoverTexture = Tex("PlayHover");
 		var effects = Obj("MenuEffects", 0, 0).AddComponent<MenuEffects>();
 		effects.MainJelly = jelly;
 		effects.Title = titles;
@@ -130,6 +127,12 @@ public static class Scenes
 			Button("LeaderBoard", "LeaderBoard", 0, -3.5f, 1, 1, 0, null, false),
 			Button("MoreGames", "MoreGames", 2, -3.5f, 1, 1, 0, null, false)
 		};
+		foreach (var button in effects.Buttons)
+		{
+			var hover = button.AddComponent<HoverEffect>();
+			hover.NormalTexxture = button.renderer.material.mainTexture;
+			hover.HoverTexture = Tex(button.name + "Hover");
+		}
 		Button("NoAds", "NoAds", -2, -2.25f, 1, 1);
 		Button("Help", "Help", 2, -2.25f, 1, 1);
 

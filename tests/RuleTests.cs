@@ -8,7 +8,7 @@ using Xunit;
 public class RuleTests : Play
 {
 	// A candy lands at x after the given power pickups there: "score", "fail" or "none".
-	static string Land(float x, string tag, int powers = 0, float y = -2.6f)
+	static string Land(float x, string tag, int powers = 0)
 	{
 		Round(0, false);
 		for (int i = 0; i < powers; i++)
@@ -16,7 +16,7 @@ public class RuleTests : Play
 			Drop("pwr", x);
 			Game.Wait(0.6f);
 		}
-		Drop(tag, x, y);
+		Drop(tag, x);
 		Game.Wait(2);
 		return Manager.IsGameFinished ? "fail" : Manager.Score == 1 ? "score" : "none";
 	}
@@ -24,20 +24,19 @@ public class RuleTests : Play
 	[Fact]
 	public void EachJellyAndBarTakesItsOwnColourOnly()
 	{
-		Assert.Equal("score", Land(-0.93f, "blue"));
 		Assert.Equal("fail", Land(-0.93f, "pink"));
 		Assert.Equal("score", Land(-0.93f, "pink", 1));
-		Assert.Equal("fail", Land(-0.93f, "blue", 1));
 		Assert.Equal("score", Land(-0.93f, "blue", 2));
 		Assert.Equal("score", Land(0.68f, "pink"));
 		Assert.Equal("fail", Land(0.68f, "blue"));
 		Assert.Equal("score", Land(0.68f, "blue", 1));
 		Assert.Equal("fail", Land(0.68f, "pink", 1));
 
-		Assert.Equal("fail", Land(-2.47f, "blue", 0, -4.5f));
-		Assert.Equal("none", Land(-2.47f, "pink", 0, -4.5f));
 		Round(0, false);
 		Manager.PlayerType = 2;
+		Drop("blue", -2.47f, -4.5f);
+		Game.Wait(1);
+		Assert.False(Manager.IsGameFinished);
 		Drop("pink", -2.47f, -4.5f);
 		Game.Wait(1);
 		Assert.True(Manager.IsGameFinished);

@@ -12,7 +12,7 @@ namespace UnityEngine
 		public const float FrameTime = 1f / 60;
 		public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 		public static Action<string> OnLog = Console.WriteLine;
-		public static bool building;
+		internal static bool building;
 
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();

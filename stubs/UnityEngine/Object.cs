@@ -121,12 +121,13 @@ namespace UnityEngine
 		{
 			var map = new Dictionary<object, object>();
 			var copy = CloneTree(map);
+			copy.name += "(Clone)";
 			foreach (var o in map.Values)
 				for (var t = o.GetType(); o is Component && t != typeof(Object); t = t.BaseType)
 					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
 						var v = f.GetValue(o);
-						if (v != null && f.Name != "gameObject" && map.ContainsKey(v))
+						if (v != null && map.ContainsKey(v))
 							f.SetValue(o, map[v]);
 					}
 			if (place != null)
@@ -139,7 +140,6 @@ namespace UnityEngine
 		GameObject CloneTree(Dictionary<object, object> map)
 		{
 			var g = (GameObject)MemberwiseClone();
-			g.name = name + "(Clone)";
 			map[this] = g;
 			g.components = new List<Component>();
 			foreach (var c in components)
@@ -155,7 +155,6 @@ namespace UnityEngine
 			foreach (var child in transform.children)
 			{
 				var cg = child.gameObject.CloneTree(map);
-				cg.name = child.gameObject.name;
 				cg.transform.parentT = g.transform;
 				g.transform.children.Add(cg.transform);
 			}

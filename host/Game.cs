@@ -61,8 +61,9 @@ public static class Game
 			var r = g.renderer;
 			var gui = g.guiTexture;
 			var text = g.GetComponent<TextMesh>();
+			var sprite = r as SpriteRenderer;
 			return string.Format("{0}: active {1}, position {2}, rotation {3}, scale {4}, texture {5}, text {6}", name, g.activeInHierarchy, g.transform.position,
-				g.transform.eulerAngles, g.transform.localScale, r ? r.material.mainTexture : gui ? gui.texture : null, text ? text.text : null);
+				g.transform.eulerAngles, g.transform.localScale, sprite ? (UnityEngine.Object)sprite.sprite : r ? r.material.mainTexture : gui ? gui.texture : null, text ? text.text : null);
 		}).ToList();
 		return lines.Count == 0 ? name + ": not in the scene" : string.Join(Environment.NewLine, lines);
 	}

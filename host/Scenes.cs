@@ -254,7 +254,7 @@ public static class Scenes
 		retry.BG = Shown("RetryBG", 0, 0.5f, 5.8f, panel);
 		retry.Title = Shown("RetryTitle", 0, 3.2f, 5.5f, panel);
 		Anim<Tweens>(retry.Title, AnimType.BOUNCE, 0.1f, 0.5f, 0.5f);
-		retry.Awesome = Shown("Awesome", 0, 1.8f, 5.5f, panel);
+		retry.Awesome = Shown("Awesome", 0, 1.8f, 5.5f, panel, false);
 		Anim<Tweens>(retry.Awesome, AnimType.ZOOMINOUT, 0.1f, 0.6f, 0.2f);
 		retry.ScoreBG = Shown("ScoreBG", 0, -0.1f, 5.6f, panel);
 		Anim<Tweens>(retry.ScoreBG, AnimType.BOUNCE, 0.05f, 0.5f, 0.5f);

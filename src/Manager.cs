@@ -75,6 +75,11 @@ public class Manager : MonoBehaviour
 	{
 		IsTwoJelliesPlayStarted = false;
 		enemyBirth2.Instance.stopSpawn();
+		// The candies still falling in the right jelly's lanes leave with it.
+		foreach (Transform candy in enemyBirth2.Instance.Main.transform)
+			foreach (Transform lane in enemyBirth2.Instance.spawnPoints)
+				if (candy.position.x == lane.position.x)
+					Destroy(candy.gameObject);
 		iTween.MoveTo(Cam.gameObject, iTween.Hash("x", camStartX, "time", 0.5f, "easetype", iTween.EaseType.easeOutQuad));
 		enemyBirth1.Instance.SpawnReapeat();
 	}

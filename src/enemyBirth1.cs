@@ -216,6 +216,7 @@ public class enemyBirth1 : MonoBehaviour
                 }
 
                 iTween.PunchPosition(SpawnPipe, iTween.Hash("y", 0.4F, "time", 0.2F, "islocal", true));
+                SpawnerAction.Go_Anim.spriteAnim();
 
                 GameObject Go;
                 Go = Instantiate(enemy[enemRand], spawnPoints[spawnPointIndex].position, spawnPoints[spawnPointIndex].rotation) as GameObject;
@@ -238,6 +239,7 @@ public class enemyBirth1 : MonoBehaviour
                 }
 
                 iTween.PunchPosition(SpawnPipe, iTween.Hash("y", 0.4F, "time", 0.2F, "islocal", true));
+                SpawnerAction.Go_Anim.spriteAnim();
 
                 Go = Instantiate(enemy[frstPwrRand], spawnPoints[spawnPointIndex].position, spawnPoints[spawnPointIndex].rotation) as GameObject;
                

@@ -272,9 +272,13 @@ public class JobTests : Play
 		foreach (var c in Candies())
 			Object.Destroy(c);
 		Manager.Score = 14;
+		var stray = Drop(Manager.PlayerRJType == 1 ? "blue" : "pink", X("JellyRJ"), -1);
 		Drop(Manager.PlayerType == 1 ? "blue" : "pink", X("Jelly"));
 		Game.Wait(1.2f);
 		Assert.False(Manager.IsTwoJelliesPlayStarted);
+		Assert.False(stray);
+		Assert.False(Manager.IsGameFinished);
+		Assert.Equal(15, Manager.Score);
 		Assert.Equal(-1.7f, X("Main Camera"), 2);
 	}
 
@@ -282,6 +286,7 @@ public class JobTests : Play
 	public void GameOverPanelShowsTheRoundAndPlaysAgain()
 	{
 		Round(3, false);
+		Assert.False(Active("Awesome"));
 		PlayerPrefs.SetInt("BestScore", 7);
 		Drop("pink", -0.93f);
 		Game.Wait(2.5f);
@@ -318,11 +323,10 @@ public class JobTests : Play
 		Assert.Equal(spin - 60, Obj("YellowWheel").transform.eulerAngles.z, 2);
 		Assert.True(Obj("Background").renderer.material.GetTextureOffset("_MainTex").y > 0);
 
-		Round(0, false);
+		Round();
 		Assert.Contains(Texture("BG1"), new[] { "Sky1", "Sky2" });
 		float backdrop = Y("MoveBG");
-		SpawnerAction.Go_Anim.spriteAnim();
-		Game.Wait(0.2f);
+		Game.Wait(3.2f);
 		Assert.True(Y("MoveBG") < backdrop);
 		Assert.Equal("pipe4", Obj("SpawnPipe").GetComponent<SpriteRenderer>().sprite.name);
 		Drop("pink", -0.93f);

@@ -1,12 +1,13 @@
 // Stand-in for Unity's engine (UnityEngine, 4.x API): transforms, camera, renderers, text, particles
 // and audio. Nothing is drawn or heard: each keeps the state the scripts and the host read.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	// A child's position is its parent's position plus its local position.
-	public class Transform : Component
+	// A child's position is its parent's position plus its local position; foreach visits the children.
+	public class Transform : Component, IEnumerable
 	{
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
@@ -50,6 +51,7 @@ namespace UnityEngine
 
 		public void Rotate(Vector3 eulers) { localEulerAngles += eulers; }
 		public void Translate(Vector3 translation) { localPosition += translation; }
+		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
 
 	// Orthographic, looking along +z; orthographicSize is half the screen's height in world units.

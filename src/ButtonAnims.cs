@@ -87,12 +87,12 @@ public class ButtonAnims : MonoBehaviour
 
                 if (TargetObj)
                 {
-                    iTween.RotateTo(TargetObj, iTween.Hash("z", this.transform.localRotation.z + Amount, "time", TargetTime / 2.0f, "islocal", true, "easetype", iTween.EaseType.linear));
+                    iTween.RotateTo(TargetObj, iTween.Hash("z", TargetObj.transform.localEulerAngles.z + Amount, "time", TargetTime / 2.0f, "islocal", true, "easetype", iTween.EaseType.linear));
                 }
                 else
                 {
 
-                    iTween.RotateTo(this.gameObject, iTween.Hash("z", this.transform.localRotation.z + Amount, "time", TargetTime / 2.0f, "islocal", true, "easetype", iTween.EaseType.linear));
+                    iTween.RotateTo(this.gameObject, iTween.Hash("z", this.transform.localEulerAngles.z + Amount, "time", TargetTime / 2.0f, "islocal", true, "easetype", iTween.EaseType.linear));
 
                 }
 
@@ -100,12 +100,12 @@ public class ButtonAnims : MonoBehaviour
                 yield return new WaitForSeconds(TargetTime / 2.0f + 0.05f);
                 if (TargetObj)
                 {
-                    iTween.RotateTo(TargetObj, iTween.Hash("z", this.transform.localRotation.z - Amount, "time", TargetTime / 2.0f, "islocal", true, "easetype", iTween.EaseType.linear));
+                    iTween.RotateTo(TargetObj, iTween.Hash("z", TargetObj.transform.localEulerAngles.z - Amount, "time", TargetTime / 2.0f, "islocal", true, "easetype", iTween.EaseType.linear));
                 }
                 else
                 {
 
-                    iTween.RotateTo(this.gameObject, iTween.Hash("z", this.transform.localRotation.z - Amount, "time", TargetTime / 2.0f, "islocal", true, "easetype", iTween.EaseType.linear));
+                    iTween.RotateTo(this.gameObject, iTween.Hash("z", this.transform.localEulerAngles.z - Amount, "time", TargetTime / 2.0f, "islocal", true, "easetype", iTween.EaseType.linear));
 
                 }
 
@@ -207,6 +207,6 @@ public class ButtonAnims : MonoBehaviour
 
     public void StopAnim()
     {
-        StopCoroutine("StartAnim");
+        StopAllCoroutines();
     }
 }

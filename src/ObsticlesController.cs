@@ -46,6 +46,7 @@ public class ObsticlesController : MonoBehaviour {
 					
 					total_obs_crossed ++;
 					movingobs.Remove(movingobs[i]);
+					i--;
 				}
 				
 			}

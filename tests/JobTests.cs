@@ -321,6 +321,11 @@ public class JobTests : Play
 		var scales = Enumerable.Range(0, 60).Select(i => { Player.Frame(); return Obj("MainJelly").transform.localScale.x; }).ToList();
 		Assert.True(scales.Min() < 0.95f && scales.Max() > 0.95f);
 		Assert.Equal(spin - 60, Obj("YellowWheel").transform.eulerAngles.z, 2);
+		Obj("MainJelly").GetComponent<Tweens>().StopAnim();
+		Game.Wait(1.2f);
+		float rest = Obj("MainJelly").transform.localScale.x;
+		Game.Wait(1.2f);
+		Assert.Equal(rest, Obj("MainJelly").transform.localScale.x);
 		Assert.True(Obj("Background").renderer.material.GetTextureOffset("_MainTex").y > 0);
 
 		Round();

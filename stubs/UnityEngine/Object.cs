@@ -204,7 +204,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string name;
 		internal double at;
 		internal int frame;
 		internal bool done;
@@ -258,16 +257,13 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName)
 		{
-			var co = StartCoroutine((IEnumerator)Call(methodName));
-			co.name = methodName;
-			return co;
+			return StartCoroutine((IEnumerator)Call(methodName));
 		}
 
-		// As in Unity, only coroutines started by this name stop.
-		public void StopCoroutine(string methodName)
+		public void StopAllCoroutines()
 		{
 			foreach (var co in Player.coroutines)
-				if (co.owner == this && co.name == methodName)
+				if (co.owner == this)
 					co.done = true;
 		}
 

@@ -66,7 +66,7 @@ public class ButtonAnims : MonoBehaviour
 
                 if (TargetObj)
                 {
-                    iTween.PunchPosition(TargetObj, iTween.Hash("y", Amount, "time", TargetTime, "islocal", true)); ;
+                    iTween.PunchPosition(TargetObj, iTween.Hash("y", Amount, "time", TargetTime, "islocal", true));
 
                 }
                 else

@@ -23,7 +23,7 @@ public class MenuEffects : MonoBehaviour
     void Start()
     {   
         StartCoroutine(StartAnim(1.0f));
-        gameConfigs.mee.runActions(com.solvara.gameConfigs.MENU_page);
+        gameConfigs.mee.runActions(gameConfigs.MENU_page);
         print("correct place for menu run actions tortatix.......");
     }
     

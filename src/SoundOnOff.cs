@@ -47,14 +47,14 @@ public class SoundOnOff : MonoBehaviour {
 		if (PlayerPrefs.GetString ("Sound") != "On") {
 			
 			AudioListener.volume = 0;
-			transform.guiTexture.guiTexture.texture =  OffTexture;
+			transform.guiTexture.texture =  OffTexture;
 			
 		}
 		else
 		{
 
 			AudioListener.volume = 1;
-			transform.guiTexture.guiTexture.texture =  onTexture;
+			transform.guiTexture.texture =  onTexture;
 
 		}
 	}
@@ -62,7 +62,7 @@ public class SoundOnOff : MonoBehaviour {
 	{
 		if(PlayerPrefs.GetString ("Sound") != "On")
 		{
-			transform.guiTexture.guiTexture.texture = onTexture;
+			transform.guiTexture.texture = onTexture;
 			Debug.Log ("On");
 			PlayerPrefs.SetString ("Sound", "On");
 			AudioListener.volume = 1;
@@ -70,7 +70,7 @@ public class SoundOnOff : MonoBehaviour {
 		else
 		{
 			AudioListener.volume = 0;
-			transform.guiTexture.guiTexture.texture = OffTexture;
+			transform.guiTexture.texture = OffTexture;
 			PlayerPrefs.SetString ("Sound", "Off");
 			Debug.Log ("Off");
 		}

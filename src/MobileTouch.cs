@@ -40,14 +40,12 @@ public class MobileTouch : MonoBehaviour {
 		for(int i = 0;i<Input.touchCount; i ++){
 			Touch myTouch = Input.GetTouch(i);
 		if(myTouch.phase == TouchPhase.Ended && myTouch.tapCount == 1) {
-				Vector3 wp1 = Camera.main.ScreenToWorldPoint(myTouch.position);
 				
 				
 				
 			} else if(myTouch.phase == TouchPhase.Began) {
-				Vector3 wp = Camera.main.ScreenToWorldPoint(myTouch.position);
 				
-				Ray ray = Camera.main.ScreenPointToRay (myTouch.position); 
+				ray = Camera.main.ScreenPointToRay (myTouch.position); 
 				// The ray reaches only 100 units from the camera.
 				if(Physics.Raycast(ray,out hit,100f)){
 					if (hit.transform.tag == "Touch") 
@@ -109,9 +107,6 @@ public class MobileTouch : MonoBehaviour {
 				
 			}
 		else if(myTouch.phase == TouchPhase.Moved) {
-				Vector3 wp2 = Camera.main.ScreenToWorldPoint(myTouch.position);
-				Vector3 touchPosition  = Camera.main.ScreenToWorldPoint(myTouch.position);
-				touchPosition.z = 0.0f;
 				
 			}
 		else if(myTouch.phase == TouchPhase.Ended) {

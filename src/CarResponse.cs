@@ -23,8 +23,8 @@ public class CarResponse : MonoBehaviour {
 	private void Start () {
 		GameM = GameObject.Find("GameManager");
 		//Defining PowerBoost Generation At level 5
-		GenerateSecondJelly = 5;
-		GoBackToFirst = 15;
+		GenerateSecondJelly = DefaultSecondJelly;
+		GoBackToFirst = DefaultGoBack;
 	}
 	
 	public int count;

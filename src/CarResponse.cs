@@ -50,22 +50,22 @@ public class CarResponse : MonoBehaviour {
 		MouthAnim.StopAnim();
 		MouthAnim.transform.localPosition = new Vector3(-0.001000001f, 0.07f, -0.02783685f);
 		MouthAnim.transform.localScale = new Vector3(0.02629165f, 0.01124517f, 0.02714919f);
-		GameObject hoooray = Instantiate(GameFailAnim) as GameObject;
-		hoooray.transform.position = transform.position;
-		hoooray.transform.parent = transform;
+		GameObject failEffect = Instantiate(GameFailAnim) as GameObject;
+		failEffect.transform.position = transform.position;
+		failEffect.transform.parent = transform;
 
 	}
 	
 	
-	void OnCollisionEnter(Collision cold)
+	void OnCollisionEnter(Collision collision)
 	{
 		//Animation for player
 		iTween.PunchScale(gameObject, iTween.Hash("x",5f,"y",-5f,"time",0.5f));
 		//Blue Player - Collision with type blue
 		
-		if(cold.gameObject.tag == "blue" && Manager.PlayerType == 1)
+		if(collision.gameObject.tag == "blue" && Manager.PlayerType == 1)
 		{
-			Destroy(cold.gameObject);
+			Destroy(collision.gameObject);
 			Manager.Score++;
 			// The score is saved under the level key on every catch, not only at the end of the
 			// round.
@@ -101,26 +101,26 @@ public class CarResponse : MonoBehaviour {
 			
 			GameM.SendMessage("CheckScore");
 			//Just for control and showing a str in console, 
-			print("collide:"+cold);
+			print("collide:"+collision);
 		}
 		//Pink Player - Metal ingot collision
-		if(cold.gameObject.tag == "pink" && Manager.PlayerType == 1)
+		if(collision.gameObject.tag == "pink" && Manager.PlayerType == 1)
 		{
 
 			// Turning the item into a trigger stops it pushing the player further before it is
 			// destroyed.
-			cold.collider.isTrigger = true;
+			collision.collider.isTrigger = true;
 			//End Game
 			FailAnim();
 			GameM.SendMessage("Result");
 			//Destroy Metal ingot
-			Destroy(cold.gameObject);
+			Destroy(collision.gameObject);
 		}
 		
 		//Pink Player - Collision with type pink
-		if(cold.gameObject.tag == "pink" && Manager.PlayerType == 2)
+		if(collision.gameObject.tag == "pink" && Manager.PlayerType == 2)
 		{
-			Destroy(cold.gameObject);
+			Destroy(collision.gameObject);
 			Manager.Score++;
 			PlayerPrefs.SetInt(Manager.LevelScore,Manager.Score);
 			StartCoroutine( PlayAnim());
@@ -150,19 +150,19 @@ public class CarResponse : MonoBehaviour {
 			GameM.SendMessage("CheckScore");
 		}
 		//Blue Player - Metal ingot collision
-		if(cold.gameObject.tag == "blue" && Manager.PlayerType == 2)
+		if(collision.gameObject.tag == "blue" && Manager.PlayerType == 2)
 		{
-			cold.collider.isTrigger = true;
+			collision.collider.isTrigger = true;
 			//End Game
 			FailAnim();
 			GameM.SendMessage("Result");
 			//Destroy Metal ingot
-			Destroy(cold.gameObject);
+			Destroy(collision.gameObject);
 		}
 		
 		
 		//Power in jellyfish
-		if(cold.gameObject.tag == "pwr")
+		if(collision.gameObject.tag == "pwr")
 		{
 			if(SoundManager.Instance)
 			{
@@ -175,12 +175,12 @@ public class CarResponse : MonoBehaviour {
 			if(count == 1)
 			{
 				GameM.SendMessage("ChangeBluToPinkLJ");
-				Destroy(cold.gameObject);
+				Destroy(collision.gameObject);
 			}
 			if(count == 2)
 			{
 				GameM.SendMessage("ChangePinkToBluLJ");
-				Destroy(cold.gameObject);
+				Destroy(collision.gameObject);
 				count=0;
 			}
 			print ("Change Blue to PInk");

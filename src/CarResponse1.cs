@@ -49,18 +49,18 @@ public class CarResponse1 : MonoBehaviour
         MouthAnim.StopAnim();
         MouthAnim.transform.localPosition = new Vector3(-0.001000001f, 0.07f, -0.02783685f);
         MouthAnim.transform.localScale = new Vector3(0.02629165f, 0.01124517f, 0.02714919f);
-        GameObject Obj1 = Instantiate(GameFailAnim) as GameObject;
-        Obj1.transform.position = transform.position;
-        Obj1.transform.parent = transform;
+        GameObject failEffect = Instantiate(GameFailAnim) as GameObject;
+        failEffect.transform.position = transform.position;
+        failEffect.transform.parent = transform;
     }
 
-    void OnCollisionEnter(Collision cold)
+    void OnCollisionEnter(Collision collision)
     {
         iTween.PunchScale(gameObject, iTween.Hash("x", 5f, "y", -5f, "time",.5f));
         // PlayerRJType 1 catches pink and fails on blue; type 2 is the reverse.
-        if (cold.gameObject.tag == "pink" && Manager.PlayerRJType == 1)
+        if (collision.gameObject.tag == "pink" && Manager.PlayerRJType == 1)
         {            
-            Destroy(cold.gameObject);
+            Destroy(collision.gameObject);
             Manager.Score += 1;
             StartCoroutine(PlayAnim());
             // Saved after each catch under the key held in Manager.LevelScore.
@@ -77,7 +77,7 @@ public class CarResponse1 : MonoBehaviour
             }
             
             GameM.SendMessage("CheckScore");
-            print("collide:" + cold);
+            print("collide:" + collision);
             // Checked before GoBackToFirst advances, so the next target uses its old value; for
             // example, DefaultSecondJelly 10 and GoBackToFirst 20 give 30.
             if (Manager.Score == CarResponse.GenerateSecondJelly)
@@ -91,18 +91,18 @@ public class CarResponse1 : MonoBehaviour
                 GameM.SendMessage("MoveCamBack");
             }
         }
-        if (cold.gameObject.tag == "blue" && Manager.PlayerRJType == 1)
+        if (collision.gameObject.tag == "blue" && Manager.PlayerRJType == 1)
         {   
             // As a trigger, the wrong item stops pushing the player before it is destroyed.
-            cold.collider.isTrigger = true;
+            collision.collider.isTrigger = true;
             FailAnim();
             GameM.SendMessage("Result");
-            Destroy(cold.gameObject);
+            Destroy(collision.gameObject);
         }
 
-        if (cold.gameObject.tag == "blue" && Manager.PlayerRJType == 2)
+        if (collision.gameObject.tag == "blue" && Manager.PlayerRJType == 2)
         {
-            Destroy(cold.gameObject);
+            Destroy(collision.gameObject);
             Manager.Score = Manager.Score + 1;
             PlayerPrefs.SetInt(Manager.LevelScore, Manager.Score);
             StartCoroutine(PlayAnim());            
@@ -118,15 +118,15 @@ public class CarResponse1 : MonoBehaviour
                 GameM.SendMessage("MoveCamBack");
             }
         }
-        if(cold.gameObject.tag == "pink" && Manager.PlayerRJType == 2)
+        if(collision.gameObject.tag == "pink" && Manager.PlayerRJType == 2)
         {
-            cold.collider.isTrigger = true;
+            collision.collider.isTrigger = true;
             FailAnim();
             GameM.SendMessage("Result");
-            Destroy(cold.gameObject);
+            Destroy(collision.gameObject);
         }
 
-        if (cold.gameObject.tag == "pwr")
+        if (collision.gameObject.tag == "pwr")
         {
             if (SoundManager.Instance)
             {
@@ -138,13 +138,13 @@ public class CarResponse1 : MonoBehaviour
             if (count == 1)
             {
                 GameM.SendMessage("ChangePinkToBluForRJ");
-                Destroy(cold.gameObject);
+                Destroy(collision.gameObject);
                 print("Change pink to blue");
             }
             if (count == 2)
             {
                 GameM.SendMessage("ChangeBluToPinkRJ");
-                Destroy(cold.gameObject);
+                Destroy(collision.gameObject);
                 count = 0;
             }
         }

@@ -72,7 +72,7 @@ public class enemyBirth2 : MonoBehaviour
 
     public GameObject SpawnPipeRJ;
     public static int PowerTypeRJ;
-    float defaultTime;
+    float lastSpawnTime;
     public void SpawnItms()
     {
 
@@ -82,17 +82,17 @@ public class enemyBirth2 : MonoBehaviour
         // Drops ticks that arrive sooner than TwoJelliesSpawnspeed real seconds after the last
         // accepted one; 0 means none has been accepted yet. With a speed of 2 and the last tick at
         // 10.0, a tick at 11.5 is skipped and one at 12.0 passes.
-        if (defaultTime!=0 && Time.realtimeSinceStartup - defaultTime< Manager.TwoJelliesSpawnspeed)
+        if (lastSpawnTime!=0 && Time.realtimeSinceStartup - lastSpawnTime< Manager.TwoJelliesSpawnspeed)
             return;
 
         // Stamped before the switch, so ticks for cases 2 and 3, which spawn nothing, still
         // restart the gap.
-        defaultTime = Time.realtimeSinceStartup;
+        lastSpawnTime = Time.realtimeSinceStartup;
 
-            int sIPos = Random.Range(0, spawnPoints.Length);
+            spawnPointIndex = Random.Range(0, spawnPoints.Length);
             // Normal picks are 0..Length-2. Power picks below are 2..Length-1 and need at least
             // three prefabs.
-            int rndObs = Random.Range(0, enemy.Length-1);
+            enemRand = Random.Range(0, enemy.Length-1);
 
            
            
@@ -102,7 +102,7 @@ public class enemyBirth2 : MonoBehaviour
 		{
 			case 0:
 			Vector3 SpawnPosition = SpawnPipeRJ.transform.position;
-			SpawnPosition.x = spawnPoints[sIPos].transform.position.x;
+			SpawnPosition.x = spawnPoints[spawnPointIndex].transform.position.x;
 			SpawnPipeRJ.transform.position = SpawnPosition;
 
 			if (SoundManager.Instance)
@@ -113,7 +113,7 @@ public class enemyBirth2 : MonoBehaviour
 		iTween.PunchPosition(SpawnPipeRJ, iTween.Hash("y", 0.4F, "time", 0.2F, "islocal", true));
 
 		GameObject Go;
-		Go = Instantiate(enemy[rndObs], spawnPoints[sIPos].position, spawnPoints[sIPos].rotation) as GameObject;
+		Go = Instantiate(enemy[enemRand], spawnPoints[spawnPointIndex].position, spawnPoints[spawnPointIndex].rotation) as GameObject;
 
 		
 		Go.transform.parent = Main.transform;
@@ -125,7 +125,7 @@ public class enemyBirth2 : MonoBehaviour
                 
 		case 1:
 			 SpawnPosition = SpawnPipeRJ.transform.position;
-			SpawnPosition.x = spawnPoints[sIPos].transform.position.x;
+			SpawnPosition.x = spawnPoints[spawnPointIndex].transform.position.x;
 			SpawnPipeRJ.transform.position = SpawnPosition;
 
 			if (SoundManager.Instance)
@@ -137,7 +137,7 @@ public class enemyBirth2 : MonoBehaviour
 
 		
 		
-		GameObject go = Instantiate(enemy[frstPwrRand], spawnPoints[sIPos].position, spawnPoints[sIPos].rotation) as GameObject;
+		GameObject go = Instantiate(enemy[frstPwrRand], spawnPoints[spawnPointIndex].position, spawnPoints[spawnPointIndex].rotation) as GameObject;
 		
 		go.transform.parent = Main.transform;
 		// Restarts with a 2 s delay. The new ticks must still pass the real-time gap check above.

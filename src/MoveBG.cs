@@ -13,11 +13,11 @@ public class MoveBG : MonoBehaviour
 	{
 		// One shared index picks matching background and fan textures; Fan needs at least as many
 		// entries as BGs.
-		int I = Random.Range(0,RandomBGs.Length);
+		int randomIndex = Random.Range(0,RandomBGs.Length);
 		for(int i = 0; i < BGs.Length; i++)
 		{
-			BGs[i].renderer.material.mainTexture = RandomBGs[I];
-			Fan[i].renderer.material.mainTexture = RandomFans[I];
+			BGs[i].renderer.material.mainTexture = RandomBGs[randomIndex];
+			Fan[i].renderer.material.mainTexture = RandomFans[randomIndex];
 		}
 	}
 	
